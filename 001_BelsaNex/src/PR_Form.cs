@@ -160,7 +160,7 @@ namespace BelsaNex
 	        System.Exception e = null;
 
 	        // Host Name
-	        sHostName = "www.quarania.com";
+	        sHostName = Environment.GetEnvironmentVariable("QUARANIA_REGISTRATION_HOST") ?? "www.quarania.com";
 
 	        // CGI String Start
 	        sCGIstart = "GET /cgi-bin/ProductRegister_2024.cgi?";

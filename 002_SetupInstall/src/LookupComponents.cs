@@ -767,7 +767,7 @@ public int DetectInstallationDirectoriesFiles(Boolean RemoveItem)
 
                             if( RemoveItem == true )
                             {
-                                File.SetAttributes( str_KeyClassesInstallShieldProductCodeFolder + @"\" + demo_file.Name, FileAttributes.Normal );
+                                File.SetAttributes( demo_file.FullName, FileAttributes.Normal );
                                 demo_file.Delete();
                             }
                         }
@@ -793,7 +793,7 @@ public int DetectInstallationDirectoriesFiles(Boolean RemoveItem)
 
                             if( RemoveItem == true )
                             {
-                                File.SetAttributes( str_KeyLocalInstallShieldProductCodeFolder + @"\" + demo_file.Name, FileAttributes.Normal );
+                                File.SetAttributes( demo_file.FullName, FileAttributes.Normal );
                                 demo_file.Delete();
                             }
                         }

@@ -51,5 +51,38 @@ namespace Tests
             Assert.Equal("Y:", Value(registered));
             Assert.Equal(0, bn.StepRegistry(3));
         }
+
+        const string LanguageKey = @"SOFTWARE\QUARANIA Systems, Inc.\Language";
+
+        static BelsaNexClass Language(int product, string whatsBest, string lingo)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LanguageKey))
+            {
+                key.SetValue("WhatsBestLanguage", whatsBest);
+                key.SetValue("LingoLanguage", lingo);
+            }
+            BelsaNexClass bn = Host.Init(Host.NewSerial(), product);
+            Assert.Equal(2, bn.StepRegistry(3));
+            return bn;
+        }
+
+        [Fact]
+        public void Check_ReadsTheProductsLanguageValue()
+        {
+            try
+            {
+                BelsaNexClass bn = Language(2, "3", "2");
+                Assert.Equal(bn.FRENCHLANGUAGE, bn.sht_Language);
+                Assert.NotEqual(bn.ENGLISHLANGUAGE, bn.sht_Language);
+                bn = Language(2, "9", "2");
+                Assert.Equal(bn.ENGLISHLANGUAGE, bn.sht_Language);
+                bn = Language(1, "3", "2");
+                Assert.Equal(bn.CHINESELANGUAGE, bn.sht_Language);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(LanguageKey, false);
+            }
+        }
     }
 }

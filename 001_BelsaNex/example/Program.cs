@@ -32,7 +32,7 @@ namespace BelsaNexExample
                                   (sbyte*)pUsage, (sbyte*)pSize);
             }
             int check = bn.StepRegistry(3);
-            Console.WriteLine("StepRegistry(3): {0}", check);
+            Console.WriteLine("StepRegistry(3): {0}, language: {1}", check, bn.sht_Language);
             if (check == 2 || n[0] == 1)
             {
                 Console.WriteLine("StepDisplayForm: {0}", bn.StepDisplayForm());

@@ -76,6 +76,10 @@ namespace BelsaNex
             TITLELINGO = "Lingo";
             TITLEWHATSBEST = "WhatsBest";
             TITLEWHAT_SBEST_ = "What's" + "Best!";
+            ENGLISHLANGUAGE = 1;
+            CHINESELANGUAGE = 2;
+            FRENCHLANGUAGE = 3;
+            JAPANESELANGUAGE = 4;
 
             // From DLL
             intDisplayAnyway = displayanyway;

@@ -103,11 +103,12 @@ namespace Tests
             string request = Register("SN-REG-7", form =>
             {
                 Host.Get(form, "textBox9_city").Text = " ";
+                Host.Get(form, "textBox8_address").Text = "R&D Park, Bay=2";
                 ((RadioButton)Host.Get(form, "radioButton4_financial")).Checked = true;
             }, out bn);
             Assert.Equal("GET /cgi-bin/ProductRegister_2024.cgi?SerialNumber=SN_REG_7&Usage=Single_user"
                 + "&License=Linear_Barrier_Nonlinear_Integer&Size=Industrial&Name=Ann_Lee&Title=0&Company=Acme"
-                + "&Address=0&City=_&State=0&ZipCode=0&Country=USA&Phone=555_1234&Email=ann@acme.example"
+                + "&Address=R_D_Park__Bay_2&City=_&State=0&ZipCode=0&Country=USA&Phone=555_1234&Email=ann@acme.example"
                 + "&PrimaryBusiness=Financial&OtherPackage=0&PrimaryApplication=0&Comments=0 HTTP/1.0"
                 + "\r\nHost: www.quarania.com\r\n\r\n", request);
             Assert.Equal(1, bn.ReturnSent1Fail0);

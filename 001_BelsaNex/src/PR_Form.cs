@@ -185,7 +185,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormName = string.Format("&Name={0}", textBox5_name.Text);
+	            sFormName = string.Format("&Name={0}", FormText(textBox5_name.Text));
 	        } // END ELSE
 
 	        // Title
@@ -195,7 +195,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormTitle = string.Format("&Title={0}", textBox6_title.Text);
+	            sFormTitle = string.Format("&Title={0}", FormText(textBox6_title.Text));
 	        } // END ELSE
 
 	        // Company
@@ -205,7 +205,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormCompany = string.Format("&Company={0}", textBox7_company.Text);
+	            sFormCompany = string.Format("&Company={0}", FormText(textBox7_company.Text));
 	        } // END ELSE
 
 	        // Address
@@ -215,7 +215,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormAddress = string.Format("&Address={0}", textBox8_address.Text);
+	            sFormAddress = string.Format("&Address={0}", FormText(textBox8_address.Text));
 	        } // END ELSE
 
 	        // City
@@ -225,7 +225,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormCity = string.Format("&City={0}", textBox9_city.Text);
+	            sFormCity = string.Format("&City={0}", FormText(textBox9_city.Text));
 	        } // END ELSE
 
 	        // State
@@ -235,7 +235,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormState = string.Format("&State={0}", textBox10_state.Text);
+	            sFormState = string.Format("&State={0}", FormText(textBox10_state.Text));
 	        } // END ELSE
 
 	        // ZipCode
@@ -245,7 +245,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormZipCode = string.Format("&ZipCode={0}", textBox11_zipcode.Text);
+	            sFormZipCode = string.Format("&ZipCode={0}", FormText(textBox11_zipcode.Text));
 	        } // END ELSE
 
 	        // Country
@@ -255,7 +255,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormCountry = string.Format("&Country={0}", textBox12_country.Text);
+	            sFormCountry = string.Format("&Country={0}", FormText(textBox12_country.Text));
 	        } // END ELSE
 
 	        // Phone
@@ -265,7 +265,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormPhone = string.Format("&Phone={0}", textBox13_phone.Text);
+	            sFormPhone = string.Format("&Phone={0}", FormText(textBox13_phone.Text));
 	        } // END ELSE
 		
 	        // Email
@@ -275,7 +275,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormEmail = string.Format("&Email={0}", textBox14_email.Text);
+	            sFormEmail = string.Format("&Email={0}", FormText(textBox14_email.Text));
 	        } // END ELSE
 
 	        // PrimaryBusiness ----------------------    
@@ -341,7 +341,7 @@ namespace BelsaNex
 	            } // END IF
 	            else
 	            {
-	                sFormPrimaryBusiness = string.Format("&PrimaryBusiness={0}", textBox15_other.Text);
+	                sFormPrimaryBusiness = string.Format("&PrimaryBusiness={0}", FormText(textBox15_other.Text));
 	            } // EBD ELSE
 	        } // END ELSE IF
 	        else
@@ -356,7 +356,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormOtherPackage = string.Format("&OtherPackage={0}", textBox16_package.Text);
+	            sFormOtherPackage = string.Format("&OtherPackage={0}", FormText(textBox16_package.Text));
 	        } // END ELSE
 
 	        // Primary_Application
@@ -366,7 +366,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormPrimaryApplication = string.Format("&PrimaryApplication={0}", textBox17_application.Text);
+	            sFormPrimaryApplication = string.Format("&PrimaryApplication={0}", FormText(textBox17_application.Text));
 	        } // END ELSE
 
 	        // Comments
@@ -376,7 +376,7 @@ namespace BelsaNex
 	        } // END IF
 	        else
 	        {
-	            sFormComments = string.Format("&Comments={0}", textBox18_comments.Text);
+	            sFormComments = string.Format("&Comments={0}", FormText(textBox18_comments.Text));
 	        } // END ELSE
 
 	        // Construct Server String -------
@@ -396,8 +396,7 @@ namespace BelsaNex
 	        {
 	            int Ichar;
 	            // This pass runs after all fields are joined, so the '&' and '=' separators
-	            // survive. Any '&' or '=' typed by the user also survives, so user text can add
-	            // extra parameters to the query.
+	            // survive. FormText has already turned any '&' or '=' typed by the user into '_'.
 	            for (Ichar = 0; Ichar < sTemp.Length; Ichar++)
 	            {
 	                char c_sTemp = sTemp[Ichar];
@@ -509,6 +508,15 @@ namespace BelsaNex
 	        // Always returns 0. Callers learn the outcome from Form_Sent_1_Fail_0 and
 	        // blnButtonRegisterForm instead.
 	        return nFunctionStatus;
+	    } // END FUNCTION
+
+	    /// <summary>
+	    /// Returns the user's text with '&' and '=' turned into '_', so that it stays one value of
+	    /// its own field in the query.
+	    /// </summary>
+	    static string FormText(string sText)
+	    {
+	        return sText.Replace('&', '_').Replace('=', '_');
 	    } // END FUNCTION
 
 	    /// <summary>

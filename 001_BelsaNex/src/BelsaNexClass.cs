@@ -127,33 +127,18 @@ namespace BelsaNex
         }
         public Int32 StepRegistry(Int32 Set_0no_1yes_2cancel_3verify)
         {
-            bool notalready = true;
-
             RegistryKey regkey = null;
-            RegistryKey show_regkey;
+            RegistryKey show_regkey = null;
             string paramKey, keyname, language;
 
             Int32 j, i = -1;
 
-            regkey = null;
-            show_regkey = null;
-            paramKey = String.Empty;
-            language = String.Empty;
-            regkey = null;
-            show_regkey = null;
-            paramKey = null;
-            keyname = null;
-            language = null;
-
             bool blnDidIAlreadyWrite = false;
 
-            paramKey = String.Empty;
-            keyname = String.Empty;
             Int32 int_ReturnCode = 0;
             bool blnReturn = false;
 
-            int_ReturnCode = 0;
-            if (System.Environment.Is64BitOperatingSystem == notalready)
+            if (System.Environment.Is64BitOperatingSystem)
             {
                 regkey = Microsoft.Win32.RegistryKey.OpenBaseKey(
                                    Microsoft.Win32.RegistryHive.CurrentUser,
@@ -203,7 +188,7 @@ namespace BelsaNex
 
                     show_regkey = regkey.OpenSubKey(paramKey, true);
 
-                    if (blnReturn != notalready || int_ReturnCode == 1)
+                    if (!blnReturn || int_ReturnCode == 1)
                     {
                         blnReadValues = false;
                     }
@@ -217,7 +202,7 @@ namespace BelsaNex
                     {
                         do
                         {
-                            if (show_regkey.GetValueNames()[i].ToString().IndexOf(strSerialNumber, 0) != -1)
+                            if (show_regkey.GetValueNames()[i].IndexOf(strSerialNumber, 0) != -1)
                             {
                                 blnDidIAlreadyWrite = true;
                                 string SENTFAILRETURNS = show_regkey.GetValue(keyname).ToString();
@@ -300,7 +285,7 @@ namespace BelsaNex
                 {
                     do
                     {
-                        if (show_regkey.GetValueNames()[j].ToString().IndexOf(NAMELANGUAGE, 0) != -1)
+                        if (show_regkey.GetValueNames()[j].IndexOf(NAMELANGUAGE, 0) != -1)
                         {
                             language = show_regkey.GetValue(keyname).ToString();
                             if (String.Compare(language, "1") == 0)

@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Net.Sockets;
-using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -132,8 +129,8 @@ namespace BelsaNex
 
 	        string sBuffer = String.Empty;
 	        string sTemp = String.Empty;
-	        int nTargetLength = 0;
-	        int nLength = 0;
+	        int nBytesSent = 0;
+	        int nSendCalls = 0;
 
 	        int nSocketStatus = 0;
 	        string sHostName = String.Empty;
@@ -157,7 +154,6 @@ namespace BelsaNex
 	        string sFormOtherPackage = String.Empty;
 	        string sFormPrimaryApplication = String.Empty;
 	        string sFormComments = String.Empty;
-	        System.Exception e = null;
 
 	        // Host Name
 	        sHostName = Environment.GetEnvironmentVariable("QUARANIA_REGISTRATION_HOST") ?? "www.quarania.com";
@@ -181,7 +177,7 @@ namespace BelsaNex
 	        // Name
 	        if (String.IsNullOrEmpty(textBox5_name.Text))
 	        {
-	            sFormName = string.Format("&Name=0");
+	            sFormName = "&Name=0";
 	        } // END IF
 	        else
 	        {
@@ -191,7 +187,7 @@ namespace BelsaNex
 	        // Title
 	        if (String.IsNullOrEmpty(textBox6_title.Text))
 	        {
-	            sFormTitle = string.Format("&Title=0");
+	            sFormTitle = "&Title=0";
 	        } // END IF
 	        else
 	        {
@@ -201,7 +197,7 @@ namespace BelsaNex
 	        // Company
 	        if (String.IsNullOrEmpty(textBox7_company.Text))
 	        {
-	            sFormCompany = string.Format("&Company=0");
+	            sFormCompany = "&Company=0";
 	        } // END IF
 	        else
 	        {
@@ -211,7 +207,7 @@ namespace BelsaNex
 	        // Address
 	        if (String.IsNullOrEmpty(textBox8_address.Text))
 	        {
-	            sFormAddress = string.Format("&Address=0");
+	            sFormAddress = "&Address=0";
 	        } // END IF
 	        else
 	        {
@@ -221,7 +217,7 @@ namespace BelsaNex
 	        // City
 	        if (String.IsNullOrEmpty(textBox9_city.Text))
 	        {
-	            sFormCity = string.Format("&City=0");
+	            sFormCity = "&City=0";
 	        } // END IF
 	        else
 	        {
@@ -231,7 +227,7 @@ namespace BelsaNex
 	        // State
 	        if (String.IsNullOrEmpty(textBox10_state.Text))
 	        {
-	            sFormState = string.Format("&State=0");
+	            sFormState = "&State=0";
 	        } // END IF
 	        else
 	        {
@@ -241,7 +237,7 @@ namespace BelsaNex
 	        // ZipCode
 	        if (String.IsNullOrEmpty(textBox11_zipcode.Text))
 	        {
-	            sFormZipCode = string.Format("&ZipCode=0");
+	            sFormZipCode = "&ZipCode=0";
 	        } // END IF
 	        else
 	        {
@@ -251,7 +247,7 @@ namespace BelsaNex
 	        // Country
 	        if (String.IsNullOrEmpty(textBox12_country.Text))			
 	        {
-	            sFormCountry = string.Format("&Country=0");
+	            sFormCountry = "&Country=0";
 	        } // END IF
 	        else
 	        {
@@ -261,7 +257,7 @@ namespace BelsaNex
 	        // Phone
 	        if (String.IsNullOrEmpty(textBox13_phone.Text))
 	        {
-	            sFormPhone = string.Format("&Phone=0");
+	            sFormPhone = "&Phone=0";
 	        } // END IF
 	        else
 	        {
@@ -271,7 +267,7 @@ namespace BelsaNex
 	        // Email
 	        if (String.IsNullOrEmpty(textBox14_email.Text))
 	        {
-	            sFormEmail = string.Format("&Email=0");
+	            sFormEmail = "&Email=0";
 	        } // END IF
 	        else
 	        {
@@ -281,55 +277,55 @@ namespace BelsaNex
 	        // PrimaryBusiness ----------------------    
 	        if (radioButton1_education.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Education");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Education";
 	        } // END IF
 	        else if (radioButton2_accounting.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Accounting");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Accounting";
 	        } // END ELSE IF
 	        else if (radioButton3_agricultural.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Agricultural");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Agricultural";
 	        } // END ELSE IF
 	        else if (radioButton4_financial.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Financial");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Financial";
 	        } // END ELSE IF
 	        else if (radioButton5_telecommunications.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Telecommunications");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Telecommunications";
 	        } // END ELSE IF
 	        else if (radioButton6_consulting.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Consulting");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Consulting";
 	        } // END ELSE IF
 	        else if (radioButton7_government.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Government");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Government";
 	        } // END ELSE IF
 	        else if (radioButton8_medical.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Medical");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Medical";
 	        } // END ELSE IF
 	        else if (radioButton9_marketing.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Marketing");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Marketing";
 	        } // END ELSE IF
 	        else if (radioButton10_insurance.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Insurance");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Insurance";
 	        } // END ELSE IF
 	        else if (radioButton11_manufacturing.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Manufacturing");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Manufacturing";
 	        } // END ELSE IF
 	        else if (radioButton12_petrochemical.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Petrochemical");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Petrochemical";
 	        } // END ELSE IF
 	        else if (radioButton13_transportation.Checked)
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=Transportation");
+	            sFormPrimaryBusiness = "&PrimaryBusiness=Transportation";
 	        } // END ELSE IF
 	        else if (radioButton14_other.Checked)
 	        {
@@ -337,22 +333,22 @@ namespace BelsaNex
 	            // value as when no radio button is checked at all.
 	            if (String.IsNullOrEmpty(textBox15_other.Text))
 	            {
-	                sFormPrimaryBusiness = string.Format("&PrimaryBusiness=0"); 
+	                sFormPrimaryBusiness = "&PrimaryBusiness=0"; 
 	            } // END IF
 	            else
 	            {
 	                sFormPrimaryBusiness = string.Format("&PrimaryBusiness={0}", FormText(textBox15_other.Text));
-	            } // EBD ELSE
+	            } // END ELSE
 	        } // END ELSE IF
 	        else
 	        {
-	            sFormPrimaryBusiness = string.Format("&PrimaryBusiness=0"); 
+	            sFormPrimaryBusiness = "&PrimaryBusiness=0"; 
 	        } // END ELSE
 
 	        // OtherPackage
 	        if (String.IsNullOrEmpty(textBox16_package.Text))
 	        {
-	            sFormOtherPackage = string.Format("&OtherPackage=0");
+	            sFormOtherPackage = "&OtherPackage=0";
 	        } // END IF
 	        else
 	        {
@@ -362,7 +358,7 @@ namespace BelsaNex
 	        // Primary_Application
 	        if (String.IsNullOrEmpty(textBox17_application.Text))
 	        {
-	            sFormPrimaryApplication = string.Format("&PrimaryApplication=0");
+	            sFormPrimaryApplication = "&PrimaryApplication=0";
 	        } // END IF
 	        else
 	        {
@@ -372,7 +368,7 @@ namespace BelsaNex
 	        // Comments
 	        if (String.IsNullOrEmpty(textBox18_comments.Text))
 	        {
-	            sFormComments = string.Format("&Comments=0");
+	            sFormComments = "&Comments=0";
 	        } // END IF
 	        else
 	        {
@@ -445,8 +441,8 @@ namespace BelsaNex
 	        // replaced those characters with '_', so the byte count equals the character count.
 	        int bytesToSend = msg.Length;
 
-	        nTargetLength = 0;
-	        nLength = 0;
+	        nBytesSent = 0;
+	        nSendCalls = 0;
 	        // Connect, send and the closing below run on the UI thread. The dialog stops
 	        // responding until the host answers or the attempt fails.
 	        try
@@ -455,15 +451,15 @@ namespace BelsaNex
 	            s.Connect(sHostName, 80);
 
 	            // Send HTTP request, at most 5 attempts
-	            while (nTargetLength < bytesToSend)
+	            while (nBytesSent < bytesToSend)
 	            {
 	                // Send may accept fewer bytes than asked, so the offset moves forward by what
 	                // was taken, and the next call sends only the rest.
-	                nTargetLength += s.Send(msg, nTargetLength, bytesToSend - nTargetLength, SocketFlags.None);
-	                nLength = nLength + 1;
+	                nBytesSent += s.Send(msg, nBytesSent, bytesToSend - nBytesSent, SocketFlags.None);
+	                nSendCalls = nSendCalls + 1;
 	                // The loop stops after five Send calls even if bytes remain. The status below
 	                // is still set to 1 in that case.
-	                if (nLength >= 5)
+	                if (nSendCalls >= 5)
 	                    break;
 	            } // END WHILE
 
@@ -472,10 +468,8 @@ namespace BelsaNex
 	        } // END TRY
 	        catch (System.Exception ex)
 	        {
-	            (e) = ex;
-
 	            // Connection Failure
-	            sTemp = e.Message;
+	            sTemp = ex.Message;
 	            // Any exception from Connect or Send lands here. The message is kept only in sTemp
 	            // and is not shown or returned.
 	            nSocketStatus = 0;
@@ -547,17 +541,16 @@ namespace BelsaNex
 	    /// <summary> 
 	    /// Clean up any resources being used.
 	    /// </summary>
-	    [HandleProcessCorruptedStateExceptions]
-	    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	    protected override void Dispose(bool disposing)
 	    {
-	        // With A_0 true the owned components are released first, and base.Dispose runs in the
-	        // finally block even if that throws. With A_0 false only the base class is told, so no
-	        // managed objects are touched from a finalizer.
-	        if (A_0)
+	        // With disposing true the owned components are released first, and base.Dispose runs in
+	        // the finally block even if that throws. With disposing false only the base class is
+	        // told, so no managed objects are touched from a finalizer.
+	        if (disposing)
 	        {
 	            try
 	            {
-	                DisposeTrack();
+	                DisposeComponents();
 	            }
 	            finally
 	            {
@@ -570,9 +563,8 @@ namespace BelsaNex
 	        }
 	    }
 
-	    private void DisposeTrack()
+	    private void DisposeComponents()
 	    {
-	        IContainer components = this.components;
 	        if (components != null)
 	        {
 	            components.Dispose();

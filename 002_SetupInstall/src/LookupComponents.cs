@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Linq;
 
@@ -167,7 +166,6 @@ namespace SetupInstall
             {
                 string str_KeyPath     = String.Empty;
                 string str_KeyName     = String.Empty;
-                string str_KeyValue    = String.Empty;
                 string Curr_Value_Name = String.Empty;
             
                 RegistryKey Key_Root;
@@ -188,7 +186,7 @@ namespace SetupInstall
 
                         foreach( String valueName in Key_1.GetValueNames() )
 {
-                             Curr_Value_Name = valueName.ToString();
+                             Curr_Value_Name = valueName;
                              if( Curr_Value_Name.IndexOf( "WhatsBestCheckUpdate", 0 ) != -1 )
 {
                                 int_WhatsBestCheckUpdateValueNameFound++;
@@ -223,7 +221,7 @@ namespace SetupInstall
 
                         foreach( String valueName in Key_1.GetValueNames() )
 {
-                             Curr_Value_Name = valueName.ToString();
+                             Curr_Value_Name = valueName;
                              if( Curr_Value_Name.IndexOf( "WhatsBestLanguage", 0 ) != -1 )
 {
                                 int_WhatsBestLanguageValueNameFound++;
@@ -257,7 +255,7 @@ namespace SetupInstall
 
                         foreach( String valueName in Key_1.GetValueNames() )
 {
-                             Curr_Value_Name = valueName.ToString();
+                             Curr_Value_Name = valueName;
                              if( Curr_Value_Name.IndexOf( "WhatsBestLicense", 0 ) != -1 )
 {
                                 int_WhatsBestLicenseValueNameFound++;
@@ -291,7 +289,7 @@ namespace SetupInstall
 
                         foreach( String valueName in Key_1.GetValueNames() )
 {
-                             Curr_Value_Name = valueName.ToString();
+                             Curr_Value_Name = valueName;
                                 int_AnyRegistrationValueNameFound++;
 
                                 if( RemoveItem == true )
@@ -323,7 +321,7 @@ namespace SetupInstall
 
                         foreach( String valueName in Key_1.GetValueNames() )
 {
-                             Curr_Value_Name = valueName.ToString();
+                             Curr_Value_Name = valueName;
                              if( Curr_Value_Name.IndexOf( "WhatsBestTemporaryPath", 0 ) != -1 )
 {
                                 int_WhatsBestTemporaryPathValueNameFound++;
@@ -400,8 +398,8 @@ namespace SetupInstall
                 int       int_file_count                    = 0;
 
                 int     int_ListSize        = lst_FolderQuaraniaWB_Components.Count;
-                short[] was_added_to_tmp    = new short[int_ListSize+1];
-                short   ws_found_in_c_WB    = 0;
+                short[] was_added_to_display    = new short[int_ListSize+1];
+                short   was_found_in_c_WB    = 0;
 
                 ItemsFoundDirectory         = false;
                 str_directoryQuaraniaWB        = String.Empty;
@@ -431,7 +429,7 @@ namespace SetupInstall
                             int_file_count = 0;
                             foreach ( string file in DemofilePath )
                             {
-                                strarr_file_names[int_file_count] = file.ToString();
+                                strarr_file_names[int_file_count] = file;
                                 int_file_count++;
                             }
                             int_file_count = 0;
@@ -446,33 +444,33 @@ namespace SetupInstall
                                 {
                                     removeDirectory = true;
                                     ItemsFoundDirectory = true;
-                                    was_added_to_tmp[lst_FolderQuaraniaWB_Components.IndexOf(dir)] = 1; // remove
+                                    was_added_to_display[lst_FolderQuaraniaWB_Components.IndexOf(dir)] = 1; // remove
                                 }
 
 
                                 int_file_count++;
                             }
 
-                            foreach ( FileInfo demo_file in current_directory.GetFiles() )
+                            foreach ( FileInfo current_file in current_directory.GetFiles() )
                             {
-                                string file_name = demo_file.Name;
+                                string file_name = current_file.Name;
                                 int_fileQuaraniaWBFound++;
 
                                 if( file_name.ToLower().IndexOf(".lic",0)== -1)
                                 {
                                     int_file_count = 0;
-                                    while( int_file_count <= Enumerable.Count( strarr_AddinFiles_32_64_bit ) - 1 )
+                                    while( int_file_count <= strarr_AddinFiles_32_64_bit.Length - 1 )
                                     {
-                                     if( demo_file.Name.ToLower().IndexOf(strarr_AddinFiles_32_64_bit[int_file_count].ToLower(), 0 ) != -1 )
+                                     if( current_file.Name.ToLower().IndexOf(strarr_AddinFiles_32_64_bit[int_file_count].ToLower(), 0 ) != -1 )
 {
                                         if( RemoveItem == true )
 {
-                                            demo_file.Delete();
+                                            current_file.Delete();
 }
 else
 {
                                             ItemsFoundDirectory = true;
-                                            was_added_to_tmp[lst_FolderQuaraniaWB_Components.IndexOf(dir)] = 1; // remove
+                                            was_added_to_display[lst_FolderQuaraniaWB_Components.IndexOf(dir)] = 1; // remove
  
                                         break;
 }
@@ -499,7 +497,7 @@ else
                                     if( removeDirectory == true || int_file_count != 0 || int_dir_count != 0 )
                                     {
                                         ItemsFoundDirectory = true;
-                                        was_added_to_tmp[lst_FolderQuaraniaWB_Components.IndexOf(dir)] = 1; // remove
+                                        was_added_to_display[lst_FolderQuaraniaWB_Components.IndexOf(dir)] = 1; // remove
 }
 }
 }
@@ -514,18 +512,17 @@ else
                 {
                     int_directoryWBFound = 1;
 
-                    foreach ( FileInfo demo_file in current_directory.GetFiles() )
+                    foreach ( FileInfo current_file in current_directory.GetFiles() )
                     {
-                        string file_name = demo_file.Name;
                         int_fileWBFound++;
 
                         if( RemoveItem == true )
 {
-                            demo_file.Delete();
+                            current_file.Delete();
 }else
 {
                             ItemsFoundDirectory = true;
-                            ws_found_in_c_WB = 1; // remove
+                            was_found_in_c_WB = 1; // remove
 }
 }
 
@@ -539,7 +536,7 @@ else
                     if( RemoveItem == false && int_file_count != 0 )
 {
                             ItemsFoundDirectory = true;
-                            ws_found_in_c_WB = 1; // remove
+                            was_found_in_c_WB = 1; // remove
 }
 }
 
@@ -549,14 +546,14 @@ else
                     int_file_count=0;
                     while( int_file_count < int_ListSize )
                     {
-                        if( was_added_to_tmp[int_file_count] == 1)
+                        if( was_added_to_display[int_file_count] == 1)
                         {
-                            str_Display_Folders = str_Display_Folders + lst_FolderQuaraniaWB_Components[int_file_count].ToString() + "\n\n";
+                            str_Display_Folders = str_Display_Folders + lst_FolderQuaraniaWB_Components[int_file_count] + "\n\n";
                         }
                         int_file_count++;
                     }
 
-                    if( ws_found_in_c_WB == 1 ) // WB
+                    if( was_found_in_c_WB == 1 ) // WB
 {
                         str_Display_Folders = str_Display_Folders + str_directoryWB + "\n\n";
 }
@@ -615,7 +612,7 @@ else
 {
                         foreach (String valueName in Key_1.GetValueNames())
 {
-                            Curr_Value_Name = valueName.ToString();
+                            Curr_Value_Name = valueName;
                             str_KeyValue = Key_1.GetValue(Curr_Value_Name).ToString();
                             if (str_KeyValue.IndexOf(str_KeyInstallShieldProductCode, 0) != -1)
 {
@@ -669,7 +666,7 @@ else
 {
                         foreach (String valueName in Key_1.GetValueNames())
 {
-                            Curr_Value_Name = valueName.ToString();
+                            Curr_Value_Name = valueName;
                             str_KeyValue = Key_1.GetValue(Curr_Value_Name).ToString();
                             if (str_KeyValue.IndexOf(str_KeyInstallShieldProductCode, 0) != -1)
 {
@@ -760,15 +757,14 @@ public int DetectInstallationDirectoriesFiles(Boolean RemoveItem)
                 if( current_directory.Exists )
                 {
                     int_KeyClassesInstallShieldProductCodeFound++;
-                        foreach ( FileInfo demo_file in current_directory.GetFiles() )
+                        foreach ( FileInfo current_file in current_directory.GetFiles() )
                         {
-                            string file_name = demo_file.Name;
                             int_KeyClassesInstallShieldProductCodeFileFound++;
 
                             if( RemoveItem == true )
                             {
-                                File.SetAttributes( demo_file.FullName, FileAttributes.Normal );
-                                demo_file.Delete();
+                                File.SetAttributes( current_file.FullName, FileAttributes.Normal );
+                                current_file.Delete();
                             }
                         }
                         if( RemoveItem == true )
@@ -786,15 +782,14 @@ public int DetectInstallationDirectoriesFiles(Boolean RemoveItem)
                 if( current_directory.Exists )
                 {
                     int_KeyLocalInstallShieldProductCodeFound++;
-                        foreach ( FileInfo demo_file in current_directory.GetFiles() )
+                        foreach ( FileInfo current_file in current_directory.GetFiles() )
                         {
-                            string file_name = demo_file.Name;
                             int_KeyLocalInstallShieldProductCodeFileFound++;
 
                             if( RemoveItem == true )
                             {
-                                File.SetAttributes( demo_file.FullName, FileAttributes.Normal );
-                                demo_file.Delete();
+                                File.SetAttributes( current_file.FullName, FileAttributes.Normal );
+                                current_file.Delete();
                             }
                         }
                         if( RemoveItem == true )
@@ -806,13 +801,12 @@ public int DetectInstallationDirectoriesFiles(Boolean RemoveItem)
                 if( current_directory.Exists )
                 {
                     int_KeyInstallShieldProductCodeFolderFound++;
-                        foreach ( FileInfo demo_file in current_directory.GetFiles() )
+                        foreach ( FileInfo current_file in current_directory.GetFiles() )
                         {
-                            string file_name = demo_file.Name;
                             int_KeyInstallShieldProductCodeFolderFileFound++;
 
                             if( RemoveItem == true )
-                                demo_file.Delete();
+                                current_file.Delete();
                         }
                         if( RemoveItem == true )
                             current_directory.Delete();
@@ -823,13 +817,12 @@ public int DetectInstallationDirectoriesFiles(Boolean RemoveItem)
                 if( current_directory.Exists )
                 {
                     int_KeyInstallShieldProductCodeFolderFound++;
-                        foreach ( FileInfo demo_file in current_directory.GetFiles() )
+                        foreach ( FileInfo current_file in current_directory.GetFiles() )
                         {
-                            string file_name = demo_file.Name;
                             int_KeyInstallShieldProductCodeFolderFileFound++;
 
                             if( RemoveItem == true )
-                                demo_file.Delete();
+                                current_file.Delete();
                         }
                         if( RemoveItem == true )
                             current_directory.Delete();

@@ -398,8 +398,8 @@ namespace SetupInstall
                 int       int_file_count                    = 0;
 
                 int     int_ListSize        = lst_FolderQuaraniaWB_Components.Count;
-                short[] was_added_to_display    = new short[int_ListSize+1];
-                short   was_found_in_c_WB    = 0;
+                short[] was_added_to_display = new short[int_ListSize+1];
+                short   was_found_in_c_WB   = 0;
 
                 ItemsFoundDirectory         = false;
                 str_directoryQuaraniaWB        = String.Empty;
